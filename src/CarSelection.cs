@@ -212,8 +212,7 @@ public class CarSelection : MonoBehaviour {
 	}
 	public void checkLockIcon()
 	{
-        // Prev is disabled on the first car and Next on the second; at car 3 Next stays enabled,
-        // but right_bttn ignores it.
+        // Prev is disabled on the first car and Next on the last, car 3.
         if (carNumber == 1)
         {
             carButton1.interactable = false;
@@ -221,7 +220,7 @@ public class CarSelection : MonoBehaviour {
         }
         else
             carButton1.interactable = true;
-        if (carNumber == 2)
+        if (carNumber == 3)
         {
             carButton2.interactable = false;
 

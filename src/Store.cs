@@ -107,8 +107,6 @@ public class Store : MonoBehaviour
             // Reloads the saved level of item 1 before pricing, so the price comes from stored
             // data rather than the slider.
             currentItemLevel[currentShope - 1].value = PlayerPrefs.GetInt(currentPlayer + "_shope" + "_" + currentShope + "_" + 1);
-            for (int i = 1; i <= shopButton.Length; i++)
-            {
                 if (priceList[currentPlayer - 1][(int)currentItemLevel[currentShope - 1].value - 1] <= totalCoins)
                 {
                     totalCoins -= priceList[currentPlayer - 1][(int)currentItemLevel[currentShope - 1].value - 1];
@@ -128,7 +126,6 @@ public class Store : MonoBehaviour
                     StartCoroutine(messageState(InsufficentMessage));
 
                 }
-            }
         }
         else if (spitedString[0] == "shopeItem")
         {

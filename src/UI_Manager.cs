@@ -265,7 +265,6 @@ public class UI_Manager : MonoBehaviour {
                 _gamePlay.LoadCollider();
 
                 Debug.Log("DisableCurrentCollider");
-                _gamePlay.EnemyN = _gamePlay.EnemyN - 1;
                 // The message appears 4 seconds later.
                 Invoke("ShowEnemyDownMsg",4);
             }
