@@ -28,13 +28,13 @@ namespace Example
         }
 
         /// <summary>
-        /// Starts afresh: nothing saved, the prefabs built and the scene's first frame run.
+        /// Starts afresh: nothing saved, the prefabs built and the main menu's first frame run.
         /// </summary>
-        public static void Boot(string scene = "MainMenu")
+        public static void Boot()
         {
             Engine.Reset();
             Scenes.Register();
-            SceneManager.LoadScene(scene);
+            SceneManager.LoadScene("MainMenu");
             Engine.Frame(Step);
         }
 
