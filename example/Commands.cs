@@ -185,7 +185,7 @@ namespace Example
                 return;
             }
             string line = indent + o.name;
-            line += t.parent == null && t.position.magnitude > 0 ? " at " + t.position : "";
+            line += t.localPosition.magnitude > 0 ? " at " + t.position : "";
             line += o.GetComponent<Text>() is Text text ? " \"" + text.text + "\"" : "";
             line += o.GetComponent<Slider>() is Slider slider ? " value " + slider.value : "";
             line += o.GetComponent<Button>() is Button button ? (button.interactable ? " [button]" : " [button off]") : "";

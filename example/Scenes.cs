@@ -29,7 +29,7 @@ namespace Example
         static GameObject Obj(string name, GameObject parent = null, params Type[] types)
         {
             var o = new GameObject(name, types);
-            o.transform.parent = parent?.transform;
+            o.transform.SetParent(parent?.transform);
             return o;
         }
 
