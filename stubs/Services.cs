@@ -87,7 +87,6 @@ namespace UnityEngine
     public enum TouchPhase
     {
         Began,
-        Moved,
         Ended
     }
 
@@ -125,7 +124,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        internal static readonly System.Random generator = new System.Random();
+        static readonly System.Random generator = new System.Random();
 
         public static int Range(int min, int max)
         {

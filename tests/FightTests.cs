@@ -76,9 +76,10 @@ public class FightTests
     {
         Level();
         Fight();
-        Run("set EnemyAI0(Clone) v_AIController.currentHealth 0", "wait 3");
+        Run("set player0(Clone) vThirdPersonController.currentHealth 70", "set EnemyAI0(Clone) v_AIController.currentHealth 0", "wait 3");
         Assert.Equal("3", Text("Enemies"));
         Assert.Equal(1, PlayerPrefs.GetInt("0Level1"));
+        Assert.Equal(70f, PlayerPrefs.GetFloat("Player0Health"));
         Assert.True(Shown("BG_0_1(Clone)") && !Shown("BG_0_0(Clone)"));
         Run("wait 4");
         Assert.True(Shown("EnemyDownPanel"));
@@ -86,15 +87,6 @@ public class FightTests
         Run("ButtonHandler.buttonDownEvent btn_GO");
         Assert.Equal(1, Time.timeScale);
         Assert.True(Shown("btn_PAUSE") && !Shown("EnemyDownPanel"));
-    }
-
-    [Fact]
-    public void HealthLeftCarriesToTheNextPosition()
-    {
-        Level();
-        Fight();
-        Run("set player0(Clone) vThirdPersonController.currentHealth 70", "set EnemyAI0(Clone) v_AIController.currentHealth 0", "wait 3");
-        Assert.Equal(70f, PlayerPrefs.GetFloat("Player0Health"));
     }
 
     [Fact]

@@ -39,11 +39,11 @@ static class Game
     /// <summary>
     /// Level 1 loaded at a saved fighting position, with its HUD up.
     /// </summary>
-    public static string Level(int position = 0, float health = 100)
+    public static string Level(int position = 0)
     {
         Commands.Boot();
         PlayerPrefs.SetInt("CurrentLevel", 1);
-        PlayerPrefs.SetFloat("Player0Health", health);
+        PlayerPrefs.SetFloat("Player0Health", 100);
         PlayerPrefs.SetInt("0Level1", position);
         return Run("bl_SceneLoader.LoadLevel Level1", "wait 4.5");
     }
