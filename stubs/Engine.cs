@@ -136,7 +136,7 @@ namespace UnityEngine
             RunInvokes();
             foreach (Routine r in routines.ToList())
             {
-                if (r.Due && r.owner && !Safe(r.owner, () => r.Step()))
+                if (!r.owner || r.Due && !Safe(r.owner, () => r.Step()))
                 {
                     routines.Remove(r);
                 }
