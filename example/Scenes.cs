@@ -275,11 +275,7 @@ namespace Example
         {
             GameObject player = Obj("player" + k);
             player.AddComponent<PlayerC>();
-            player.AddComponent<weaponL>().weapons = Enumerable.Range(0, 4).Select(i => Obj("Sword" + i, player)).ToArray();
-            foreach (GameObject sword in player.GetComponent<weaponL>().weapons)
-            {
-                sword.AddComponent<MeleeWeaponTrail>();
-            }
+            player.AddComponent<weaponL>().weapons = Enumerable.Range(0, 4).Select(i => Add<MeleeWeaponTrail>("Sword" + i, player).gameObject).ToArray();
             player.AddComponent<SwordFX>();
             player.AddComponent<vThirdPersonController>();
             return player;
