@@ -68,6 +68,7 @@ case"RESUME":
 		loader.LoadLevel("MainMenu");
 		break;
 		case "NEXT":
+		Time.timeScale =1;
 		// Only the next level number is stored. GamePlay reads CurrentLevel when the reloaded
 		// scene starts.
 		PlayerPrefs.SetInt("CurrentLevel", currentlevel+1);

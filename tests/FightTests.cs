@@ -197,8 +197,9 @@ public class FightTests
     public void NextLoadsTheFollowingLevel()
     {
         Level();
-        Run("ButtonHandler.buttonDownEvent btn_NEXT", "wait 4.5");
+        Run("ButtonHandler.buttonDownEvent btn_PAUSE", "ButtonHandler.buttonDownEvent btn_NEXT", "wait 4.5");
         Assert.Equal(2, PlayerPrefs.GetInt("CurrentLevel"));
+        Assert.Equal("100", Text("Health"));
         Assert.True(Shown("EnemyAI3(Clone)"));
         Assert.Equal("8", Text("Enemies"));
     }
