@@ -66,10 +66,10 @@ public class UI_Manager : MonoBehaviour {
         // Key "<player>Level<level>" holds the fighting position reached. For player 1 on level 2
         // it is "1Level2".
         _gamePlay.currentPostion = PlayerPrefs.GetInt(_gamePlay.currentPlayerN+"Level"+_gamePlay.currentLevel);
-        // Each level's _EnemyPosition is a 2D array: dimension 0 is fighting positions and
-        // dimension 1 is fighters per position. CurrentLevel is 1-based.
-        totalFightingPos = _levelData._EnemyPosition[_gamePlay.currentLevel-1].GetLength(0);
-        fighterAtFP = _levelData._EnemyPosition[_gamePlay.currentLevel-1].GetLength(1);
+        // Each level's _EnemyPosition is a 2D array, the row GamePlay picked through _levelSuffle:
+        // dimension 0 is fighting positions and dimension 1 is fighters per position.
+        totalFightingPos = _levelData._EnemyPosition[_gamePlay.suffleLevel].GetLength(0);
+        fighterAtFP = _levelData._EnemyPosition[_gamePlay.suffleLevel].GetLength(1);
         UpdateScore();
         cc = _gamePlay.MainPlayer.GetComponent<vThirdPersonController>();
         _buttonHandler= GetComponent<ButtonHandler>();
