@@ -14,7 +14,7 @@ public class LevelState : MonoBehaviour {
 	private string[]TittleName={"GAME WIN","LEVEL COMPLETED","LEVEL FAILED","TIME OVER","PAUSE"};
 	private	int[][] levelStateButtonList= new int[][]
 	{//buttonsList:0-MAIN_MENU/1-LEVEL/2-NEXT/3-RETRY/4-TWITTER/5-RESUME
-		new int[]{4,0,1,2},new int[]{4,0,1},new int[]{4,0,1,2},new int[]{4,0,1,2},new int[]{5,0,1,2},
+		new int[]{4,0,1,2},new int[]{4,0,1,2},new int[]{4,0,1,3},new int[]{4,0,1,3},new int[]{5,0,1,2},
 	
 	};
 	void Start () 
