@@ -107,6 +107,11 @@ public class Store : MonoBehaviour
             // Reloads the saved level of item 1 before pricing, so the price comes from stored
             // data rather than the slider.
             currentItemLevel[currentShope - 1].value = PlayerPrefs.GetInt(currentPlayer + "_shope" + "_" + currentShope + "_" + 1);
+            // The last priced level is the top one: nothing more is sold there.
+            if (currentItemLevel[currentShope - 1].value >= priceList[currentPlayer - 1].Length)
+            {
+                return;
+            }
                 if (priceList[currentPlayer - 1][(int)currentItemLevel[currentShope - 1].value - 1] <= totalCoins)
                 {
                     totalCoins -= priceList[currentPlayer - 1][(int)currentItemLevel[currentShope - 1].value - 1];
@@ -116,7 +121,7 @@ public class Store : MonoBehaviour
 
                     currentItemLevel[currentShope - 1].value = currentItemLevel[currentShope - 1].value + 1;
                     currentItemType = (int)currentItemLevel[currentShope - 1].value;
-                    PlayerPrefs.SetInt(currentPlayer + "_shope" + "_" + currentShope + "_" + currentItem, currentItemType);
+                    PlayerPrefs.SetInt(currentPlayer + "_shope" + "_" + currentShope + "_" + 1, currentItemType);
 
                     updatePrice[currentShope - 1].text = priceList[currentPlayer - 1][(int)currentItemLevel[currentShope - 1].value - 1] + string.Empty;
                 }
@@ -149,7 +154,12 @@ public class Store : MonoBehaviour
         }
         else if (currentItem == 1)
         {
-            // Paid upgrade for item 1, priced from the same table as the shop buttons.
+            // Paid upgrade for item 1, priced from the same table as the shop buttons, up to the
+            // last priced level.
+            if (currentItemLevel[currentShope - 1].value >= priceList[currentPlayer - 1].Length)
+            {
+                return;
+            }
             if (priceList[currentPlayer - 1][(int)currentItemLevel[currentShope - 1].value - 1] <= totalCoins)
             {
                 totalCoins -= priceList[currentPlayer - 1][(int)currentItemLevel[currentShope - 1].value - 1];
