@@ -24,6 +24,10 @@ public class FightTests
         Assert.Equal("SCORE 0", Text("Score"));
         Assert.Equal("4", Text("Enemies"));
         Assert.Equal("100", Text("Health"));
+        Commands.Boot();
+        Run("MainMenu._play", "LevelSelection.levelLoad 4_Level", "wait 4.5");
+        Assert.Equal("8", Text("Enemies"));
+        Assert.Equal("100", Text("Health"));
     }
 
     [Fact]
@@ -108,8 +112,8 @@ public class FightTests
         string score = Text("Score").Substring(6);
         Run("set EnemyAI3(Clone) v_AIController.currentHealth 0", "wait 3");
         Assert.Equal("LEVEL COMPLETED", Text("Title"));
-        Assert.True(Shown("btn_MAINMENU") && Shown("btn_LEVEL") && Shown("btn_TWITTER"));
-        Assert.False(Shown("btn_NEXT") || Shown("btn_RETRY") || Shown("btn_RESUME"));
+        Assert.True(Shown("btn_MAINMENU") && Shown("btn_LEVEL") && Shown("btn_TWITTER") && Shown("btn_NEXT"));
+        Assert.False(Shown("btn_RETRY") || Shown("btn_RESUME"));
         Assert.Equal(1, Throw("LevelStatePanel"));
         Assert.Equal(score, Text("score_txt"));
         Assert.Equal(score, PlayerPrefs.GetInt("SCORE").ToString());
@@ -141,7 +145,7 @@ public class FightTests
         Level();
         string output = Run("set player0(Clone) vThirdPersonController.currentHealth 0", "wait 4");
         Assert.Equal("LEVEL FAILED", Text("Title"));
-        Assert.True(Shown("btn_NEXT") && !Shown("btn_RETRY"));
+        Assert.True(Shown("btn_RETRY") && !Shown("btn_NEXT"));
         Assert.Single(System.Text.RegularExpressions.Regex.Matches(output, "HandleInterstitialOpened"));
         Assert.DoesNotContain("not ready", output);
     }

@@ -196,6 +196,9 @@ public class LevelSelectionTests
         Assert.Equal(2, PlayerPrefs.GetInt("1_shope_1_1"));
         Assert.Equal("2000", Text("Price1"));
         Assert.Equal("4000", Text("GarageCoins"));
+        Run("Store.Mall shopeItem_2", "Store.Mall shope_1");
+        Assert.Equal(2000, PlayerPrefs.GetInt("Coin"));
+        Assert.Equal(3, PlayerPrefs.GetInt("1_shope_1_1"));
     }
 
     [Fact]
@@ -210,6 +213,7 @@ public class LevelSelectionTests
         Run("Store.Mall shope_3");
         Assert.Equal(5, PlayerPrefs.GetInt("2_shope_3_1"));
         Assert.Equal(5, Get<Slider>("ShopLevel3").value);
+        Assert.Equal(99999, PlayerPrefs.GetInt("Coin"));
     }
 
     [Fact]
