@@ -13,7 +13,7 @@ public class Setting : MonoBehaviour {
 	void Start () {
         // The music slider drives the global AudioListener volume, so every audio source is
         // affected.
-        music.value = PlayerPrefs.GetFloat("VolumeLevel");
+        music.value = PlayerPrefs.GetFloat("VolumeLevel", MainMenuBttn_Click.DefaultVolumeLevel);
         AudioListener.volume = music.value;
         sfx.value = PlayerPrefs.GetFloat("Sfx");
     }

@@ -24,9 +24,9 @@ namespace UnityEngine
             return values.TryGetValue(key, out object v) && v is int i ? i : 0;
         }
 
-        public static float GetFloat(string key)
+        public static float GetFloat(string key, float defaultValue = 0f)
         {
-            return values.TryGetValue(key, out object v) && v is float f ? f : 0f;
+            return values.TryGetValue(key, out object v) && v is float f ? f : defaultValue;
         }
 
         public static string GetString(string key)
