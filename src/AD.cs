@@ -72,7 +72,7 @@ public class AD : MonoBehaviour
 		
 		bannerView.OnAdFailedToLoad += this.HandleAdFailedToLoad;
 		
-		bannerView.OnAdLoaded += this.HandleAdOpened;
+		bannerView.OnAdOpening += this.HandleAdOpened;
 		
 		bannerView.OnAdClosed += this.HandleAdClosed;
 		
@@ -100,6 +100,10 @@ public class AD : MonoBehaviour
 		
 		
 		
+		if (this.interstitial != null)
+		{
+			this.interstitial.Destroy();
+		}
 		this.interstitial = new InterstitialAd(adUnitId);
 		
 		interstitial.OnAdLoaded += this.HandleInterstitialLoaded;

@@ -38,8 +38,9 @@ public class SwordFX : MonoBehaviour {
         if (t == 1)
         {
             _meleeWeaponTrail.Emit = true;
-            // A second Fx within the second queues another DisableFx, and the earlier one ends the
-            // trail first.
+            // A second Fx within the second puts off the pending DisableFx, so the trail shows a
+            // whole second after the last swing.
+            CancelInvoke("DisableFx");
             Invoke("DisableFx",1);
         }
     }

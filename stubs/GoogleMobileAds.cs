@@ -1,5 +1,6 @@
 // Stand-in for the mobile ad service (GoogleMobileAds.Api). No ad is fetched or shown: loading an ad
-// marks it loaded and raises OnAdLoaded; showing it raises OnAdOpening and OnAdClosed and uses it up.
+// marks it loaded and raises OnAdLoaded; showing it raises OnAdOpening and OnAdClosed and uses it
+// up, as Destroy does.
 using System;
 using UnityEngine;
 
@@ -104,6 +105,11 @@ namespace GoogleMobileAds.Api
             OnAdOpening?.Invoke(this, EventArgs.Empty);
             loaded = false;
             OnAdClosed?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void Destroy()
+        {
+            loaded = false;
         }
     }
 
